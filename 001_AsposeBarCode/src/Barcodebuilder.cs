@@ -22,7 +22,7 @@ namespace Aspose.BarCode
 		{
 			// Same rule as in the control: each setter clears bBuilt so the next Save or
 			// BarCodeImage read builds again with the new settings.
-			set {bBuilt=false; syms=value;}
+			set {bBuilt=false; syms=value; bc.SymbologyType=value;}
 		}
 
 		/// <summary>

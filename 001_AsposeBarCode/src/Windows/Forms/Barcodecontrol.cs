@@ -21,9 +21,7 @@ namespace Aspose.BarCode.Windows.Forms
 		[DescriptionAttribute("BarCode's symbology, type: Aspose.BarCode.Symbology"),CategoryAttribute("BarCode")]
 		public Symbology SymbologyType
 		{
-			// Clears bBuilt but, unlike the other setters, does not call Invalidate, so the
-			// control is not repainted until something else invalidates it.
-			set {bBuilt=false; syms=value;}
+			set {bBuilt=false; syms=value; bc.SymbologyType=value; Invalidate();}
 		}
 
 		/// <summary>

@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using Aspose.BarCode.Windows;
+
+namespace Aspose.BarCode
+{
+	public sealed partial class BarCodeBuilder
+	{
+		private BarCodeGenerator bc = new BarCodeGenerator();
+		private bool bBuilt;
+		private Symbology syms = Symbology.Code128;
+
+		/// <summary>
+		/// Gets or sets the caption drawn above the barcode
+		/// </summary>
+		[DescriptionAttribute("Caption drawn above the BarCode"),CategoryAttribute("BarCode")]
+		public Caption CaptionAbove
+		{
+			set {bBuilt=false; bc.CaptionAbove=value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the caption drawn below the barcode
+		/// </summary>
+		[DescriptionAttribute("Caption drawn below the BarCode"),CategoryAttribute("BarCode")]
+		public Caption CaptionBelow
+		{
+			set {bBuilt=false; bc.CaptionBelow=value; }
+		}
+	}
+}
