@@ -113,12 +113,12 @@ namespace QuickStart
 		}
 		
 		/// <summary>
-		/// After AddToTreeView, the node text includes the number prefix, so saving afterwards
-		/// stores the prefixed label.
+		/// After AddToTreeView, the node text includes the number prefix, which is left out here so
+		/// that a saved tree is numbered once when it is loaded again.
 		/// </summary>
 		public string Label
 		{ 
-			get { return m_treeNode.Text; }
+			get { return System.Text.RegularExpressions.Regex.Replace(m_treeNode.Text, @"^(\d+\.)+ ", ""); }
 			set { m_treeNode.Text = value; }
 		}
 

@@ -191,8 +191,9 @@ namespace QuickStart
 			{
 				lock(m_lock)
 				{
-					// read a character
-					if (m_stream.Position < m_stream.Length)
+					// read a character, also one that the reader has buffered already when
+					// several keys came in at once
+					if (m_stream.Position < m_stream.Length || m_reader.Peek() != -1)
 					{
 						// read a character
 						int readVal = m_reader.Read();
