@@ -107,8 +107,9 @@ namespace InstallToolboxControls
 
 			// Creates a new Visual Studio 2005 automation instance rather than attaching to a
 			// running one. If the ProgID is not registered the type is null and CreateInstance
-			// throws.
-			DevVisualStudioType = Type.GetTypeFromProgID("VisualStudio.DTE.8.0");
+			// throws. The setting DteType, where the config has it, names the type to use instead.
+			string standInType = System.Configuration.ConfigurationManager.AppSettings["DteType"];
+			DevVisualStudioType = standInType != null ? Type.GetType(standInType, true) : Type.GetTypeFromProgID("VisualStudio.DTE.8.0");
 			DesignTimeEnvironment = (DTE)Activator.CreateInstance(DevVisualStudioType, true);
 		}
 

@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class ToolboxTests
+{
+	static readonly string AssemblyFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+
+	[Fact]
+	public void InstallerRunTwiceLeavesBothTabsWithTheirAssemblies()
+	{
+		// The program as built, with its own config, run from the folder that holds the barcode assembly.
+		string program = Path.Combine(AssemblyFolder.Replace(Path.Combine("tests", "bin"), Path.Combine("003_InstallToolboxControls", "bin")), "InstallToolboxControls.exe");
+		string toolbox = Path.Combine(Path.GetDirectoryName(program), "Toolbox.txt");
+		File.Delete(toolbox);
+		string expected = string.Join(Environment.NewLine,
+			"[Aspose.BarCode]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.dll",
+			"[Aspose.BarCode.Compact]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.Compact.dll", "");
+		for (int run = 0; run < 2; run++)
+		{
+			var process = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\"") { WorkingDirectory = AssemblyFolder, UseShellExecute = false });
+			Assert.True(process.WaitForExit(60000));
+			Assert.Equal(0, process.ExitCode);
+			Assert.Equal(expected, File.ReadAllText(toolbox));
+		}
+	}
+
+	[Fact]
+	public void PresentTabIsRemovedBeforeItIsAddedAgainAndTheBarEndsFull()
+	{
+		string toolbox = Path.Combine(AssemblyFolder, "Toolbox.txt");
+		File.WriteAllLines(toolbox, new[] { "[Aspose.BarCode]", "Old=old.dll", "[Other]", "Kept=kept.dll" });
+		Directory.SetCurrentDirectory(AssemblyFolder);
+		Type program = typeof(InstallToolboxControls.Program);
+		program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+		Assert.Equal(new[] { "[Other]", "Kept=kept.dll",
+			"[Aspose.BarCode]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.dll",
+			"[Aspose.BarCode.Compact]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.Compact.dll" }, File.ReadAllLines(toolbox));
+		var form = (InstallToolboxControls.Form1)program.GetField("InstallProgressForm", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.Equal(20, form.ToolboxProgressBar.Maximum);
+		Assert.Equal(20, form.ToolboxProgressBar.Value);
+	}
+}
