@@ -196,11 +196,17 @@ public class BarCodeTests
 		Assert.Equal("SET", Read(above)?.Text);
 		Assert.Contains(Enumerable.Range(0, above.Width).SelectMany(x => Enumerable.Range(0, 20).Select(y => above.GetPixel(x, y).ToArgb())), c => c != Color.White.ToArgb() && c != Color.Black.ToArgb());
 
+		Assert.Equal(10, Build(Symbology.Code128, "SET", b => b.CodeTextSpace = 12).Height - Build(Symbology.Code128, "SET").Height);
+		// 12 mm between the symbol and its supplement is 45 pixels at 96 dpi, the default 2 mm 8.
+		Assert.Equal(37, Build(Symbology.EAN8, "1234567", b => { b.SupplementData = "12"; b.SupplementSpace = 12; }).Width - Build(Symbology.EAN8, "1234567", b => b.SupplementData = "12").Width);
+
 		// Wide elements follow the ratio; Pdf417's settings change the symbol, which still reads.
 		Assert.True(Build(Symbology.Code39Standard, "R", b => b.WideNarrowRatio = 2).Width < Build(Symbology.Code39Standard, "R").Width);
 		var pdf = Build(Symbology.Pdf417, "Pdf417 settings", b => b.CodeLocation = CodeLocation.None);
 		var pdfSet = Build(Symbology.Pdf417, "Pdf417 settings", b => { b.CodeLocation = CodeLocation.None; b.Columns = 2; b.yDimension = 4; b.Pdf417ErrorLevel = Pdf417ErrorLevel.Level4; });
 		var truncated = Build(Symbology.Pdf417, "Pdf417 settings", b => { b.CodeLocation = CodeLocation.None; b.Pdf417Truncate = true; });
+		var tall = Build(Symbology.Pdf417, "Pdf417 settings", b => { b.CodeLocation = CodeLocation.None; b.AspectRatio = 6; });
+		Assert.Equal((pdf.Height - 20) * 2, tall.Height - 20);
 		Assert.True(pdfSet.Height > pdf.Height && pdfSet.Width < pdf.Width && truncated.Width < pdf.Width);
 		Assert.Equal("Pdf417 settings", Read(pdfSet)?.Text);
 		Assert.Equal("Pdf417 settings", Read(truncated)?.Text);
