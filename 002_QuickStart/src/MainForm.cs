@@ -147,7 +147,7 @@ namespace QuickStart
 		/// </summary>
 		public void SaveTree(string fileName)
 		{
-			Deactivate();
+			DeactivateNode();
 			CodeTreeNodeGroupProxy group = new CodeTreeNodeGroupProxy();
 			foreach (CodeTreeNode root in CodeTree.Nodes)
 				group.RootNodes.Add(root.GetProxy());
@@ -159,7 +159,7 @@ namespace QuickStart
 		/// <summary>
 		/// Keeps the edits of the node whose code is in CodeBox.
 		/// </summary>
-		private void Deactivate()
+		private void DeactivateNode()
 		{
 			if (m_activeNode != null)
 				m_activeNode.DeactivateCode(CodeBox);
@@ -171,7 +171,7 @@ namespace QuickStart
 		/// </summary>
 		private void ShowNode()
 		{
-			Deactivate();
+			DeactivateNode();
 			CodeTreeNode node = CodeTree.SelectedNode as CodeTreeNode;
 			if (node == null)
 				return;
@@ -191,7 +191,7 @@ namespace QuickStart
 			CodeTreeNode node = CodeTree.SelectedNode as CodeTreeNode;
 			if (node == null)
 				return;
-			Deactivate();
+			DeactivateNode();
 			node.RestoreCode();
 			ShowNode();
 		}
@@ -209,7 +209,7 @@ namespace QuickStart
 			if (reset)
 				foreach (CodeTreeNode root in CodeTree.Nodes)
 					root.ResetBackColor();
-			Deactivate();
+			DeactivateNode();
 			List<CodeTreeNode> nodes = new List<CodeTreeNode>();
 			AddNodes(CodeTree.Nodes, nodes);
 			int start = Math.Max(0, nodes.IndexOf(CodeTree.SelectedNode as CodeTreeNode));
