@@ -122,8 +122,9 @@ namespace Aspose.BarCode.Windows
 			Caption codeText = new Caption { Text = symbol.Text, Font = CodeTextFont, ForeColor = CodeTextColor, Space = CodeTextSpace, TextAlign = CodeTextAlignment };
 			var above = new List<Caption> { CaptionAbove, location == CodeLocation.Above ? codeText : null };
 			var below = new List<Caption> { location == CodeLocation.Below ? codeText : null, CaptionBelow };
-			above.RemoveAll(c => c == null || !c.visible || c.captionText == "");
-			below.RemoveAll(c => c == null || !c.visible || c.captionText == "");
+			Predicate<Caption> hidden = c => c == null || !c.visible || c.captionText == "";
+			above.RemoveAll(hidden);
+			below.RemoveAll(hidden);
 
 			SizeF[] sizes;
 			using (Bitmap measure = new Bitmap(1, 1))
