@@ -130,8 +130,9 @@ namespace Aspose.BarCode.Windows
 			using (Bitmap measure = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(measure))
 				sizes = above.Concat(below).Select(c => g.MeasureString(c.captionText, c.font)).ToArray();
+			int[] heights = sizes.Select(s => (int)Math.Ceiling(s.Height)).ToArray();
 			int contentWidth = Math.Max(symbolWidth, sizes.Length == 0 ? 0 : (int)Math.Ceiling(sizes.Max(s => s.Width)));
-			int contentHeight = symbolHeight + above.Concat(below).Select((c, i) => (int)Math.Ceiling(sizes[i].Height) + c.space).Sum();
+			int contentHeight = symbolHeight + heights.Sum() + above.Concat(below).Sum(c => c.space);
 			int neededWidth = Margins.left + contentWidth + Margins.right;
 			int neededHeight = Margins.top + contentHeight + Margins.bottom;
 			int requestedWidth = (int)Math.Round(BarCodeImageWidth * pixelsPerMillimetre);
@@ -150,8 +151,8 @@ namespace Aspose.BarCode.Windows
 				int t = 0;
 				foreach (Caption c in above)
 				{
-					DrawText(g, c, x, y, contentWidth, sizes[t++].Height);
-					y += (int)Math.Ceiling(sizes[t - 1].Height) + c.space;
+					DrawText(g, c, x, y, contentWidth, heights[t]);
+					y += heights[t++] + c.space;
 				}
 				int symbolX = x + (contentWidth - symbolWidth) / 2;
 				if (symbol.Modules != null)
@@ -171,8 +172,8 @@ namespace Aspose.BarCode.Windows
 				foreach (Caption c in below)
 				{
 					y += c.space;
-					DrawText(g, c, x, y, contentWidth, sizes[t++].Height);
-					y += (int)Math.Ceiling(sizes[t - 1].Height);
+					DrawText(g, c, x, y, contentWidth, heights[t]);
+					y += heights[t++];
 				}
 				if (BorderVisible)
 					using (Pen pen = new Pen(BorderColor, BorderWidth) { DashStyle = (DashStyle)BorderDashStyle })

@@ -117,9 +117,10 @@ namespace Aspose.BarCode.Windows.OneD
 			List<int> values = text.Select(c => chars.IndexOf(c)).ToList();
 			if (values.Contains(-1))
 				throw new ArgumentException("Code11 encodes only 0-9 and '-'");
-			// The C check character, and K as well for ten characters or more.
-			for (int checks = check ? (values.Count >= 10 ? 2 : 1) : 0; checks > 0; checks--)
-				values.Add(values.AsEnumerable().Reverse().Select((v, i) => v * (i % (checks == 2 ? 10 : 9) + 1)).Sum() % 11);
+			// The C check character (weights 1 to 10 from the right), and K (weights 1 to 9) as
+			// well for ten characters or more.
+			foreach (int cycle in new[] { 10, 9 }.Take(check ? (values.Count >= 10 ? 2 : 1) : 0))
+				values.Add(values.AsEnumerable().Reverse().Select((v, i) => v * (i % cycle + 1)).Sum() % 11);
 			List<float> widths = new List<float>();
 			foreach (int value in new[] { 11 }.Concat(values).Concat(new[] { 11 }))
 			{
