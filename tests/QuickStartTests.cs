@@ -143,6 +143,31 @@ public class QuickStartTests : IDisposable
 	}
 
 	[Fact]
+	public void ReadingOnAWorkerThreadEchoesOnTheListsOwnThread()
+	{
+		MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+		Control.CheckForIllegalCrossThreadCalls = true;
+		using (var reader = new ListTextReader(form.ResultsList))
+		{
+			foreach (char c in "AB\r")
+				keyPress.Invoke(form.ResultsList, new object[] { new KeyPressEventArgs(c) });
+			int read = -1;
+			string line = null;
+			Exception error = null;
+			var worker = new System.Threading.Thread(() => { try { read = reader.Read(); line = reader.ReadLine(); } catch (Exception e) { error = e; } });
+			worker.Start();
+			while (worker.IsAlive)
+				Application.DoEvents();
+			Application.DoEvents();
+			Control.CheckForIllegalCrossThreadCalls = false;
+			Assert.Null(error);
+			Assert.Equal('A', read);
+			Assert.Equal("B", line);
+			Assert.Equal(new[] { "Key pressed: A", "Input: B" }, Results());
+		}
+	}
+
+	[Fact]
 	public void SavedTreeLoadsAgainWithEditedCode()
 	{
 		Node(2, 2);

@@ -26,8 +26,8 @@ namespace QuickStart
 			m_topPosition = 0;
 			m_currentPosition = 0;
 
-			// temporary initialization
-			m_description = "TODO";
+			// temporary initialization; the description stays empty so that its link can load
+			m_description = String.Empty;
 			m_codeCS = QuickStart.Global.DefaultCSharpCode;
 			m_codeVB = QuickStart.Global.DefaultVBCode;
 		}
@@ -217,6 +217,7 @@ namespace QuickStart
 				{
 					const RichTextBoxFinds findFlags = RichTextBoxFinds.NoHighlight;
 					index = box.Find(query, m_searchIndex, findFlags);
+					box.Dispose();
 				}
 				if (index == -1)
 				{

@@ -201,38 +201,51 @@ namespace QuickStart
 							return -1;
 						char readChar = (char)readVal;
 
-						// append the read char to the last line
-						if (m_listIndex == -1)
+						// append the read char to the last line, on the thread that owns the list;
+						// the locals keep the echo right after ReadLine ends or the reader is disposed
+						ListBox listBox = m_listBox;
+						ListView listView = m_listView;
+						int listIndex = m_listIndex;
+						MethodInvoker echo = delegate
 						{
-							// the read occurs outside of ReadLine
-							string line = "Key pressed: " + readChar.ToString();
-							if (m_listBox != null)
-								m_listBox.Items.Add(line);
+							if (listIndex == -1)
+							{
+								// the read occurs outside of ReadLine
+								string line = "Key pressed: " + readChar.ToString();
+								if (listBox != null)
+									listBox.Items.Add(line);
+								else
+								{
+									ListViewItem item = listView.Items.Add(line);
+									item.EnsureVisible();
+								}
+							}
 							else
 							{
-								ListViewItem item = m_listView.Items.Add(line);
-								item.EnsureVisible();
+								// the read occurs within ReadLine
+								if (listBox != null)
+								{
+									// The character is echoed onto the "Input: " item that ReadLine
+									// created.
+									listBox.Items[listIndex] = listBox.Items[listIndex].ToString() + readChar.ToString();
+									listBox.SelectedIndex = listIndex;
+								}
+								else
+								{
+									ListViewItem item = null;
+									item = listView.Items[listIndex];
+									item.Text = item.Text + readChar.ToString();
+									item.EnsureVisible();
+									item.Selected = true;
+								}
 							}
-						}
+						};
+						// BeginInvoke does not wait, so the list's thread may take the lock in
+						// OnKeyPress meanwhile
+						if (sleeper)
+							echo();
 						else
-						{
-							// the read occurs within ReadLine
-							if (m_listBox != null)
-							{
-								// The character is echoed onto the "Input: " item that ReadLine
-								// created.
-								m_listBox.Items[m_listIndex] = m_listBox.Items[m_listIndex].ToString() + readChar.ToString();
-								m_listBox.SelectedIndex = m_listIndex;
-							}
-							else
-							{
-								ListViewItem item = null;
-								item = m_listView.Items[m_listIndex];
-								item.Text = item.Text + readChar.ToString();
-								item.EnsureVisible();
-								item.Selected = true;
-							}
-						}
+							(listBox != null ? (Control)listBox : listView).BeginInvoke(echo);
 						return readVal;
 					}
 				}
@@ -252,21 +265,29 @@ namespace QuickStart
 		/// </summary>
 		public override string ReadLine()
 		{
-			// append the line "Input: "
-			if (m_listBox != null)
+			// append the line "Input: ", on the thread that owns the list, whose index Read needs
+			Control list = m_listBox != null ? (Control)m_listBox : m_listView;
+			MethodInvoker prompt = delegate
 			{
-				// The prompt item's index is recorded so that Read appends echoed characters to
-				// it.
-				m_listIndex = m_listBox.Items.Add("Input: ");
-				m_listBox.SelectedIndex = m_listIndex;
-			}
+				if (m_listBox != null)
+				{
+					// The prompt item's index is recorded so that Read appends echoed characters to
+					// it.
+					m_listIndex = m_listBox.Items.Add("Input: ");
+					m_listBox.SelectedIndex = m_listIndex;
+				}
+				else
+				{
+					ListViewItem item = m_listView.Items.Add("Input: ");
+					item.EnsureVisible();
+					item.Selected = true;
+					m_listIndex = item.Index;
+				}
+			};
+			if (list.InvokeRequired)
+				list.Invoke(prompt);
 			else
-			{
-				ListViewItem item = m_listView.Items.Add("Input: ");
-				item.EnsureVisible();
-				item.Selected = true;
-				m_listIndex = item.Index;
-			}
+				prompt();
 
 			// do the reading
 			string line;
@@ -276,10 +297,17 @@ namespace QuickStart
 			finally
 			{
 				m_listIndex = -1;
-				if (m_listBox != null)
-					m_listBox.SelectedIndex = -1;
+				MethodInvoker unselect = delegate
+				{
+					if (m_listBox != null)
+						m_listBox.SelectedIndex = -1;
+					else
+						m_listView.SelectedItems.Clear();
+				};
+				if (list.InvokeRequired)
+					list.Invoke(unselect);
 				else
-					m_listView.SelectedItems.Clear();
+					unselect();
 			}
 
 			// ok
