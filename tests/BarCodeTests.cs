@@ -230,7 +230,9 @@ public class BarCodeTests
 	[Fact]
 	public void ControlPaintsRepaintsAndStaysBlankOnRefusedText()
 	{
-		var control = new BarCodeControl { Size = new Size(300, 120), CodeText = "FORM" };
+		var control = new BarCodeControl { Size = new Size(300, 120), CodeText = "FORM", ForeColor = Color.Navy, BackColor = Color.Ivory };
+		Assert.Equal(Color.Navy, control.ForeColor);
+		Assert.Equal(Color.Ivory, control.BackColor);
 		var form = new Form();
 		form.Controls.Add(control);
 		form.Show();
@@ -241,6 +243,8 @@ public class BarCodeTests
 		var painted = new Bitmap(300, 120);
 		control.DrawToBitmap(painted, new Rectangle(0, 0, 300, 120));
 		Assert.Equal("FORM", Read(painted)?.Text);
+		// The control around the image is painted in the barcode's background color.
+		Assert.Equal(Color.Ivory.ToArgb(), painted.GetPixel(299, 119).ToArgb());
 		var stream = new MemoryStream();
 		control.Save(stream, ImageFormat.Png);
 		Assert.Equal("FORM", Read(new Bitmap(stream))?.Text);

@@ -221,7 +221,8 @@ namespace Aspose.BarCode.Windows.Forms
 		public override Color ForeColor
 		{
 			// Overrides Control.ForeColor but passes the value only to bc and never calls base, so
-			// the control's own ForeColor state is not changed.
+			// the color is read back from bc as well.
+			get {return bc.ForeColor;}
 			set {bBuilt=false; bc.ForeColor =value;  Invalidate();}
 		}
         /// <summary>
@@ -230,8 +231,9 @@ namespace Aspose.BarCode.Windows.Forms
         [DescriptionAttribute("Background color of the barcode image"), CategoryAttribute("BarCode")]
         public override Color BackColor
         {
-            // Like ForeColor, the value goes only to bc, and the painted barcode takes its
-            // background from bc, not from Control.BackColor.
+            // Like ForeColor, the value goes only to bc and is read back from it, so the control
+            // paints its background in the barcode's background color.
+            get { return bc.BackColor; }
             set { bBuilt = false; bc.BackColor = value; Invalidate(); }
         }	
 
@@ -390,14 +392,15 @@ namespace Aspose.BarCode.Windows.Forms
 				// leaves the control blank instead of ending the paint cycle with an exception.
 				try
 				{
-					// The Bitmap from bc.Save() is drawn and then left for garbage collection, so
-					// each repaint builds and allocates a fresh image.
-					pe.Graphics.DrawImage(bc.Save(),0,0);
+					// Each repaint builds a fresh image from bc.Save(), drawn and then disposed.
+					using (Image image = bc.Save())
+						pe.Graphics.DrawImage(image,0,0);
 				}
 				catch
 				{
 				}
 		}
+			base.OnPaint(pe);
 		
 	}
 	}
