@@ -12,13 +12,14 @@ public class ToolboxTests
 	[Fact]
 	public void InstallerRunTwiceLeavesBothTabsWithTheirAssemblies()
 	{
-		// The program as built, with its own config, run from the folder that holds the barcode assembly.
-		string program = Path.Combine(AssemblyFolder.Replace(Path.Combine("tests", "bin"), Path.Combine("003_InstallToolboxControls", "bin")), "InstallToolboxControls.exe");
-		string toolbox = Path.Combine(Path.GetDirectoryName(program), "Toolbox.txt");
+		// The program as built, with its own config, beside the barcode assembly, run from another folder.
+		string programFolder = AssemblyFolder.Replace(Path.Combine("tests", "bin"), Path.Combine("003_InstallToolboxControls", "bin"));
+		string program = Path.Combine(programFolder, "InstallToolboxControls.exe");
+		string toolbox = Path.Combine(programFolder, "Toolbox.txt");
 		File.Delete(toolbox);
 		string expected = string.Join(Environment.NewLine,
-			"[Aspose.BarCode]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.dll",
-			"[Aspose.BarCode.Compact]", "MyUserControl=" + AssemblyFolder + "\\Aspose.BarCode.Compact.dll", "");
+			"[Aspose.BarCode]", "MyUserControl=" + programFolder + "\\Aspose.BarCode.dll",
+			"[Aspose.BarCode.Compact]", "MyUserControl=" + programFolder + "\\Aspose.BarCode.Compact.dll", "");
 		for (int run = 0; run < 2; run++)
 		{
 			var process = Process.Start(new ProcessStartInfo("mono", "\"" + program + "\"") { WorkingDirectory = AssemblyFolder, UseShellExecute = false });
@@ -33,7 +34,6 @@ public class ToolboxTests
 	{
 		string toolbox = Path.Combine(AssemblyFolder, "Toolbox.txt");
 		File.WriteAllLines(toolbox, new[] { "[Aspose.BarCode]", "Old=old.dll", "[Other]", "Kept=kept.dll" });
-		Directory.SetCurrentDirectory(AssemblyFolder);
 		Type program = typeof(InstallToolboxControls.Program);
 		program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
 		Assert.Equal(new[] { "[Other]", "Kept=kept.dll",

@@ -136,8 +136,8 @@ namespace InstallToolboxControls
 				t.ToolboxTab = "Aspose.BarCode.Compact";
 				InstallTaskList.Add(t);
 
-			// Assemblies are resolved against the working directory, not the executable's folder.
-			strCurrentDirectory = Directory.GetCurrentDirectory();
+			// Assemblies are resolved against the executable's folder, whatever the working directory.
+			strCurrentDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 
 			t = new Task();
 			t.AssemblyPath = strCurrentDirectory + "\\Aspose.BarCode.dll";
@@ -170,21 +170,28 @@ namespace InstallToolboxControls
 			// From here on, calls rejected while Visual Studio is busy are retried instead of
 			// failing.
 			prog.Initialize();
-			//cycle through the list of tasks
-			foreach (Task task in InstallTaskList)
+			try
 			{
-				if (task.IsUninstallation)
-					prog.Uninstall(task.ToolboxTab);
-				else
-					prog.Install(task.ProjectTemplate, task.AssemblyPath, task.ToolboxTab);
+				//cycle through the list of tasks
+				foreach (Task task in InstallTaskList)
+				{
+					if (task.IsUninstallation)
+						prog.Uninstall(task.ToolboxTab);
+					else
+						prog.Install(task.ProjectTemplate, task.AssemblyPath, task.ToolboxTab);
+				}
+				//end installation
+				if ( IsProgressVisible )
+				{
+					InstallProgressForm.ToolboxProgressBar.Value = InstallProgressForm.ToolboxProgressBar.Maximum;
+					System.Windows.Forms.Application.DoEvents();
+				}
 			}
-			//end installation
-			if ( IsProgressVisible )
+			finally
 			{
-				InstallProgressForm.ToolboxProgressBar.Value = InstallProgressForm.ToolboxProgressBar.Maximum;
-				System.Windows.Forms.Application.DoEvents();
+				// Also when a task throws, Visual Studio is released and the filter removed.
+				prog.Dispose();
 			}
-			prog.Dispose();
 			// Collects and finalizes leftover COM wrappers, such as toolbox windows and tabs,
 			// before the process exits.
 			System.GC.Collect();
