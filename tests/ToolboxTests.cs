@@ -13,7 +13,7 @@ public class ToolboxTests
 	public void InstallerRunTwiceLeavesBothTabsWithTheirAssemblies()
 	{
 		// The program as built, with its own config, beside the barcode assembly, run from another folder.
-		string programFolder = AssemblyFolder.Replace(Path.Combine("tests", "bin"), Path.Combine("003_InstallToolboxControls", "bin"));
+		string programFolder = AssemblyFolder.Replace(Path.Combine("tests", "bin"), Path.Combine("InstallToolboxControls", "bin"));
 		string program = Path.Combine(programFolder, "InstallToolboxControls.exe");
 		string toolbox = Path.Combine(programFolder, "Toolbox.txt");
 		File.Delete(toolbox);
