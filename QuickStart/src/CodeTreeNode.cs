@@ -94,7 +94,7 @@ namespace QuickStart
 			string codeText = language == Language.CSharp ? CodeCS : CodeVB;
 
 			// update the box
-			(rtfBox).Visible = false;
+			rtfBox.Visible = false;
 			rtfBox.ReadOnly = false;
 			rtfBox.ResetText();
 			m_activeLanguage = language;
@@ -103,7 +103,7 @@ namespace QuickStart
 				rtfBox.Rtf = codeText;
 			else
 				rtfBox.Text = codeText;
-			(rtfBox).Visible = (rtfBox).Text.Length > 0;
+			rtfBox.Visible = rtfBox.Text.Length > 0;
 		}
 
 		/// <summary>
@@ -113,8 +113,8 @@ namespace QuickStart
 		{
 			if (!m_activated)
 				throw new ApplicationException("This node is not activated yet.");
-			bool temp = (rtfBox).Visible;
-			if (temp)
+			bool visible = rtfBox.Visible;
+			if (visible)
 			{
 				// Records the character at the top-left corner, meaning the first visible one,
 				// together with the caret position.
@@ -126,7 +126,7 @@ namespace QuickStart
 				m_topPosition = 0;
 				m_currentPosition = 0;
 			}
-			(rtfBox).Visible = false;
+			rtfBox.Visible = false;
 			if (m_activeLanguage == Language.CSharp)
 			{
 				// An empty box is stored as an empty string rather than as RTF for an empty
@@ -144,7 +144,7 @@ namespace QuickStart
 					m_codeVB = rtfBox.Rtf;
 			}
 			m_activated = false;
-			(rtfBox).Visible = temp;
+			rtfBox.Visible = visible;
 		}
 
 		/// <summary>

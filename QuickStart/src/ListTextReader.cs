@@ -232,8 +232,7 @@ namespace QuickStart
 								}
 								else
 								{
-									ListViewItem item = null;
-									item = listView.Items[listIndex];
+									ListViewItem item = listView.Items[listIndex];
 									item.Text = item.Text + readChar.ToString();
 									item.EnsureVisible();
 									item.Selected = true;
@@ -318,13 +317,10 @@ namespace QuickStart
 
 		#region Instance data
 
-		// begin predeclared
 		private bool m_disposed;
 		private ArrayList m_fullLines;
 		private StringBuilder m_lastLine;
 		private ListBox m_listBox;
-		// end predeclared
-
 		private int m_listIndex;
 		private ListView m_listView;
 		private object m_lock;

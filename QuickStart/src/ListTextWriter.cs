@@ -140,12 +140,10 @@ namespace QuickStart
 
 		#region Instance data
 
-		// begin predeclared
 		private System.Text.StringBuilder m_cache;
 		private bool m_disposed;
 		private ListBox m_listBox;
 		private ListView m_listView;
-		// end predeclared
 
 		#endregion
 	}
