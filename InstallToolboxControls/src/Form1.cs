@@ -45,7 +45,7 @@ namespace InstallToolboxControls
 			// 
 			// pictureBox1
 			// 
-			this.pictureBox1.Image = ((System.Drawing.Image)(Toolbox.InstallToolboxControls_Form1.VS2005));
+			this.pictureBox1.Image = Toolbox.InstallToolboxControls_Form1.VS2005;
 			this.pictureBox1.Location = new System.Drawing.Point(12, 12);
 			this.pictureBox1.Name = "pictureBox1";
 			this.pictureBox1.Size = new System.Drawing.Size(53, 33);

@@ -268,7 +268,7 @@ namespace InstallToolboxControls
 		/// <param name="toolboxTabName"></param>
 		public void Install(string projectTemplate, string assemblyPath, string toolboxTabName)
 		{
-			string temp;	//a random filename
+			string projectName;	//a random name, of the project and of its folder
 			string destination;	//complete path name where project will be placed
 			string tempPath;	//the path where the temporary project will be placed
 			EnvDTE80.Solution2 mySolution2;	//represents the current solution			
@@ -279,10 +279,10 @@ namespace InstallToolboxControls
 			System.Windows.Forms.Application.DoEvents();
 			// The unique temporary file name becomes both the project name and its folder, so
 			// repeated runs do not collide.
-			temp = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
+			projectName = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
 			tempPath = Path.GetTempPath();
 			// GetTempPath ends with a backslash, so plain concatenation gives a valid path.
-			destination = tempPath + temp;
+			destination = tempPath + projectName;
 
 			//set the solution
 			mySolution2 = DesignTimeEnvironment.Solution as Solution2;
@@ -293,7 +293,7 @@ namespace InstallToolboxControls
 			InstallProgressForm.ToolboxProgressBar.Value += 1;
 			System.Windows.Forms.Application.DoEvents();
 			//add determined template to a temporary folder
-			mySolution2.AddFromTemplate(projectTemplatePath, destination, temp, false);
+			mySolution2.AddFromTemplate(projectTemplatePath, destination, projectName, false);
 			//increase progress indicator
 			InstallProgressForm.ToolboxProgressBar.Value += 1;
 			System.Windows.Forms.Application.DoEvents();
@@ -378,7 +378,7 @@ namespace InstallToolboxControls
 			try{
 			// Suppressed first so the finalizer does not run this cleanup a second time.
 			GC.SuppressFinalize(this);
-			((_Solution)DesignTimeEnvironment.Solution).Close(false);
+			DesignTimeEnvironment.Solution.Close(false);
 			Marshal.ReleaseComObject(DesignTimeEnvironment);
 			IOleMessageFilter oldFilter;
 			// Passing null removes the filter from this thread.
