@@ -26,8 +26,7 @@ namespace QuickStart
 			m_topPosition = 0;
 			m_currentPosition = 0;
 
-			// temporary initialization; the description stays empty so that its link can load
-			m_description = String.Empty;
+			// temporary initialization
 			m_codeCS = QuickStart.Global.DefaultCSharpCode;
 			m_codeVB = QuickStart.Global.DefaultVBCode;
 		}
